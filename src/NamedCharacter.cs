@@ -1,0 +1,5 @@
+[System.Serializable]
+public class NamedCharacter
+{
+    public string name;
+}

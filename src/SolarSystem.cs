@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class SolarRegion
+{
+    public string systemName;
+    public List<SolarSystem> systems = new List<SolarSystem>();
+}
+
+[System.Serializable]
+public class SolarSystem
+{
+    string systemName = "";
+    public List<Planet> planetsList = new List<Planet>();
+
+    public SolarSystem()
+    {
+    }
+
+    public SolarSystem(SolarSystem cloneIn)
+    {
+        systemName = cloneIn.systemName;
+        planetsList = cloneIn.planetsList.CloneList();
+    }
+
+    public SolarSystem Clone()
+    {
+        SolarSystem cloner = new SolarSystem();
+        foreach (Planet planetEntry in planetsList)
+        {
+            cloner.planetsList.Add(planetEntry.Clone());
+        }
+        return cloner;
+    }
+}
+
+[System.Serializable]
+public class Planet
+{
+    public string planetName;
+    public Address planetLoc;
+    public float planetSize;
+    public List<WorldTile> tileMap = new List<WorldTile>();
+
+    public Planet()
+    {
+    }
+
+    public Planet(Planet planetIn)
+    {
+        planetName = planetIn.planetName;
+        tileMap = planetIn.tileMap.CloneList();
+    }
+
+    public Planet Clone()
+    {
+        Planet returnCopy = new Planet(new Planet
+        {
+            planetName = planetName,
+            tileMap = tileMap.CloneList()
+        });
+        return returnCopy;
+    }
+
+
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class SupplyBox : MonoBehaviour
+{
+    private string category = "ammo";
+    public bool mayCarry = true;
+    public GameObject sensor;
+    short uses = 10;
+
+    private void Use(GameObject user)
+    {//What it does
+        if(category == "ammo")
+        {//Fill up ammo
+            CombatEntity usingEntity = user.Control().actor;
+            Weapon primaryGun = usingEntity.secondaryWeapons[0];
+            Weapon secondaryGun = usingEntity.secondaryWeapons[1];
+
+            primaryGun.reserveRounds = (short)(primaryGun.magazineCap * 4);
+            secondaryGun.reserveRounds = (short)(secondaryGun.magazineCap * 4);
+            uses--;
+        }
+    }
+
+    public void TryUse(GameObject user)
+    {//Use, if applicable.
+        if(uses > 0)
+        {
+            Use(user);
+        }
+    }
+
+    public void SetFunctional(bool yayNay)
+    {
+        BoxCollider2D collider = gameObject.GetComponent<BoxCollider2D>();
+        Rigidbody2D rButt = gameObject.GetComponent<Rigidbody2D>();
+        if (yayNay == false)
+        {
+            sensor.SetActive(false);
+            collider.enabled = false;
+            rButt.isKinematic = true;
+            mayCarry = yayNay;
+        }
+        else
+        {
+            sensor.SetActive(true);
+            collider.enabled = true;
+            rButt.isKinematic = false;
+            mayCarry = yayNay;
+        }
+    }
+
+    public void DoNothing()
+    {
+
+    }
+}

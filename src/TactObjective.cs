@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TactObjective
+{
+    public bool playerDefeated = false;
+    public ushort kills = 0;
+}
