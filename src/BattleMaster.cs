@@ -151,7 +151,10 @@ public class BattleMaster : MonoBehaviour
 
     public void LoadIn(List<CombatFaction> combatants)
     {
-
+        foreach (CombatFaction combatant in combatants)
+        {
+            battlefieldFactions.Add(combatant.name, combatant);
+        }
     }
 
     void SetCamera()
@@ -203,6 +206,8 @@ public class BattleMaster : MonoBehaviour
         if (originWeapon.bulletReference == "infantry beam")
         {
             GameObject beamObject = Instantiate(BattleMaster.staticBattleMaster.beamEffects[0]);
+            beamObject.Activate();
+            beamObject.GetComponent<BeamWeapon>().ManageBeam(originWeapon, shooter);
         }
         
     }

@@ -19,7 +19,7 @@ public class BeamWeapon : MonoBehaviour
     /// Shows the beam from the shooter to whatever the ray struck; when nothing is struck, only the
     /// player's beam is drawn.
     /// </summary>
-    private void ManageBeam(Weapon originWeapon, GameObject shooter)
+    public void ManageBeam(Weapon originWeapon, GameObject shooter)
     {
         RaycastHit2D thisHit = FireBeam(originWeapon, shooter);
 

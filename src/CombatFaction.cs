@@ -10,12 +10,13 @@ public class CombatFaction
     public CombatFaction() {}
     public CombatFaction(Faction campaignFaction)
     {
+        name = campaignFaction.name;
     }
     /// <summary>
-    /// Always returns false for any faction.
+    /// True for the player's own faction.
     /// </summary>
     public static bool PlayerFriendly(CombatFaction testedFaction)
     {
-        return false;
+        return testedFaction.isPlayer;
     }
 }

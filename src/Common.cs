@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 
+public delegate void Basic();
+
 public static class Common
 {
     /// <summary>

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;
-using Unity.Collections.LowLevel.Unsafe;
 using UnityEngine;
-using UnityEngine.U2D;
-using UnityEngine.UI;
 using static DebugSceneHandler;
 
 public static class Extensions

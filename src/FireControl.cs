@@ -1,5 +1,3 @@
-using Unity.Burst.CompilerServices;
-using Unity.VisualScripting;
 using UnityEngine;
 
 public class FireControl : MonoBehaviour
@@ -12,7 +10,7 @@ public class FireControl : MonoBehaviour
     public float recoilRecoveryTimer;
 
     /// <summary>
-    /// Caches the weapon at start; RequestFire refreshes it in case the weapon was cycled.
+    /// Caches the weapon at start; RequestFire and Reload refresh it in case the weapon was cycled.
     /// </summary>
     private void Start()
     {
@@ -98,6 +96,7 @@ public class FireControl : MonoBehaviour
     /// </summary>
     public void Reload(MonoControl shooter)
     {
+        hostWeapon = shooter.actor.primaryWeapon;
         bool NonfullMagazine()
         {
             Debug.Log("Counting rounds");

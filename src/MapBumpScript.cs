@@ -1,9 +1,8 @@
-using Unity.Collections;
 using UnityEngine;
 
 public class MapBumpScript : MonoBehaviour
 {
-    Collider colliderToDisable;
+    Collider2D colliderToDisable;
     /// <summary>
     /// Seconds the collider stays off after DisableCollider.
     /// </summary>
@@ -13,8 +12,7 @@ public class MapBumpScript : MonoBehaviour
 
     void Start()
     {
-        // Gets a 3D Collider; a 2D collider on this object is not picked up.
-        colliderToDisable = GetComponent<Collider>();
+        colliderToDisable = GetComponent<Collider2D>();
     }
 
     void OnTriggerEnter2D(Collider2D collision)

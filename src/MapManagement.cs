@@ -35,6 +35,13 @@ public class MapManagement : MonoBehaviour
 
     public void RenderTiles()
     {
-
+        foreach (WorldTile newTile in currentWorld)
+        {
+            GameObject tileObject = Instantiate(blankTilePrefab);
+            tileObject.GetComponent<TileScripting>().assignedTile = newTile;
+            tileObject.transform.parent = gameObject.transform;
+            BoardControl.Reposition(tileObject, newTile.address);
+            tileObject.SetActive(true);
+        }
     }
 }

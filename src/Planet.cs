@@ -6,7 +6,7 @@ using UnityEngine;
 /// Planet data for a generated tile map, kept in a serializable form.
 /// </summary>
 [Serializable]
-public class Planet
+public partial class Planet
 {
     public string planetName;
     public Address planetLoc;
@@ -21,4 +21,9 @@ public class Planet
     public string mapTexture = "O";
     public EnvironTemplate environEntity = new EnvironTemplate();
 
+}
+
+[Serializable]
+public class EnvironTemplate
+{
 }

@@ -36,8 +36,6 @@ public class Reticle : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.H))
         {
-            // Only the flag flips here; Cursor.visible is set once in Start, so pressing H does
-            // not change the cursor.
             if (showMouse is true)
             {
                 showMouse = false;
@@ -46,6 +44,7 @@ public class Reticle : MonoBehaviour
             {
                 showMouse = true;
             }
+            Cursor.visible = showMouse;
         }
     }
     private void DebugRecoilScale()

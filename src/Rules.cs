@@ -15,16 +15,19 @@ public class Rules : MonoBehaviour
 
     public static void RotateTo(GameObject rotatee, Vector3 lookHere)
     {
-
+        Vector3 startPoint = rotatee.transform.position;
+        float ang = Mathf.Atan2(lookHere.y - startPoint.y, lookHere.x - startPoint.x) * Mathf.Rad2Deg;
+        ang += rotationAdjust;
+        rotatee.transform.rotation = Quaternion.Euler(new Vector3(0, 0, ang));
     }
 
     public static void ScootForwardBackward(GameObject scooter, int direction)
     {
-
+        scooter.transform.Translate(new Vector3(0, direction * standardMoveSpeed * Time.deltaTime, 0));
     }
 
     public static void SlideLeftRight(GameObject scooter, int direction)
     {
-
+        scooter.transform.Translate(new Vector3(direction * standardMoveSpeed * Time.deltaTime, 0, 0));
     }
 }

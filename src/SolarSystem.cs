@@ -36,14 +36,8 @@ public class SolarSystem
     }
 }
 
-[System.Serializable]
-public class Planet
+public partial class Planet
 {
-    public string planetName;
-    public Address planetLoc;
-    public float planetSize;
-    public List<WorldTile> tileMap = new List<WorldTile>();
-
     public Planet()
     {
     }

@@ -16,6 +16,6 @@ public class TimeDebugger : MonoBehaviour
     void Update()
     {
         timeDisplay.text = Time.deltaTime.ToString();
-        weaponReload.text = GameObject.Find("PlayerMasterToken").Control().GetComponent<FireControl>().firingTimer.ToString();
+        weaponReload.text = GameObject.Find("Player").Control().GetComponent<FireControl>().firingTimer.ToString();
     }
 }
