@@ -18,7 +18,7 @@ public class MonoControl : MonoBehaviour
     {
         // An attached VehicleMono marks the entity as a vehicle interact point unless vehicleStuff
         // was already set.
-        if ((actor.vehicleStuff is null) && (gameObject.GetComponent<VehicleMono>() != null))
+        if ((actor.vehicleStuff == null) && (gameObject.GetComponent<VehicleMono>() != null))
         {
             actor.vehicleStuff = gameObject.GetComponent<VehicleMono>();
             actor.archetype = CombatEntity.EntityArchetype.VehicleInteractPoint;
