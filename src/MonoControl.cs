@@ -17,7 +17,7 @@ public class MonoControl : MonoBehaviour
     public void Initialize()
     {
         // An attached VehicleMono marks the entity as a vehicle interact point unless vehicleStuff
-        // was already set.
+        // already holds one that still exists.
         if ((actor.vehicleStuff == null) && (gameObject.GetComponent<VehicleMono>() != null))
         {
             actor.vehicleStuff = gameObject.GetComponent<VehicleMono>();

@@ -174,9 +174,9 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value.Normalized(); } }
+        internal Quaternion localRotation { get { return localRot; } set { localRot = value.Normalized(); } }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get { return parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
         }
@@ -210,7 +210,7 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public Transform root { get { return parentTransform is null ? this : parentTransform.root; } }
+        internal Transform root { get { return parentTransform is null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
         public Vector3 up { get { return rotation * new Vector3(0, 1, 0); } }
         public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
