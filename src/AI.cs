@@ -27,8 +27,13 @@ public class AI : MonoBehaviour
 
     private void OnEnable()
     {
-        // The subscription is never removed in the code shown.
+        // OnDisable removes the subscription, so a disabled or destroyed AI gets no orders.
         TroopCommand.MoveToCoordinateBroadcast += DebugMoveOnCommand;
+    }
+
+    private void OnDisable()
+    {
+        TroopCommand.MoveToCoordinateBroadcast -= DebugMoveOnCommand;
     }
 
     private void SetObjectives()

@@ -136,14 +136,14 @@ public class BattleMaster : MonoBehaviour
     void DebugInstantiateStuff()
     {
         GameObject vehicleTest = Instantiate(vehicles[0]);
-        // Assigns the indexed actor directly, without a clone, so changes to it affect the index
-        // entry too.
-        vehicleTest.Control().actor = Indexes.charactersIndex["truck"];
+        // Each battle's truck and wall get their own copy, so damage and faction never reach the
+        // index entry.
+        vehicleTest.Control().actor = Indexes.charactersIndex["truck"].Clone();
         vehicleTest.Control().actor.factionOwnerName = "enemyFaction";
         vehicleTest.Activate();
 
         GameObject coverTest = Instantiate(coverObjects[0]);
-        coverTest.Control().actor = Indexes.coverObjects["debug wall"];
+        coverTest.Control().actor = Indexes.coverObjects["debug wall"].Clone();
         // The "alwaysHit" faction name gives the cover object a faction that matches neither side.
         coverTest.Control().actor.factionOwnerName = "alwaysHit";
         coverTest.Activate();
@@ -175,9 +175,9 @@ public class BattleMaster : MonoBehaviour
             float dispersal = originWeapon.accuracy + originWeapon.currentRecoil;
 
             Quaternion shellRotation = shooter.Control().independentRotate;
-            // Adds the random spread to the raw quaternion z component rather than to an angle in
-            // degrees.
-            shellRotation.z += UnityEngine.Random.Range(-dispersal, dispersal);
+            // Turns the round by a random angle of up to the dispersal, in radians, either side of
+            // the aim.
+            shellRotation *= Quaternion.Euler(new Vector3(0, 0, UnityEngine.Random.Range(-dispersal, dispersal) * Mathf.Rad2Deg));
 
             GameObject newRound = Instantiate(BattleMaster.staticBattleMaster.bullets[0], shooter.transform.position, shellRotation);
             newRound.GetComponent<Unguided>().shooter = shooter.GetComponent<MonoControl>().actor;

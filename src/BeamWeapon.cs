@@ -39,7 +39,7 @@ public class BeamWeapon : MonoBehaviour
             Vector3 hitSpot = Camera.main.ScreenToWorldPoint(mouseCheck);
             hitSpot.z = 0f;
             beam.SetPosition(0, shooter.transform.position);
-            beam.SetPosition(1, new Vector2(shooter.transform.position.y + originWeapon.range, shooter.transform.position.x));
+            beam.SetPosition(1, shooter.transform.position + shooter.Control().sprite.transform.up * originWeapon.range);
         }
 
         beam.enabled = true;

@@ -48,10 +48,9 @@ public class BoardControl : MonoBehaviour
             tileObject.GetComponent<TileScripting>().assignedTile = newTile;
             tileObject.transform.parent = gameObject.transform;
 
-            // The name is taken before Reposition, so every tile is named after its pre-move
-            // position.
-            tileObject.name = tileObject.transform.position.x.ToString() + ", " + tileObject.transform.position.y.ToString();
             Reposition(tileObject, newTile.address);
+            // Named after its place on the board, once Reposition has put it there.
+            tileObject.name = tileObject.transform.position.x.ToString() + ", " + tileObject.transform.position.y.ToString();
             tileObject.SetActive(true);
             
         }

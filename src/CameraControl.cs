@@ -85,8 +85,8 @@ public class CameraControl : MonoBehaviour
         float dX;
         float dY;
 
-        dX = playerPos.x - reticlePos.x;
-        dY = playerPos.y - reticlePos.y;
+        dX = (playerPos.x + reticlePos.x) / 2;
+        dY = (playerPos.y + reticlePos.y) / 2;
 
         // z is -1 so the result sits in front of the 2D plane.
         return new Vector3(dX, dY, -1);

@@ -57,6 +57,19 @@ public class CombatEntity
     {
         primaryWeapon = secondaryWeapons[0];
     }
+    /// <summary>
+    /// A copy with its own hp, armor and weapons, so wear on one battlefield object never reaches
+    /// the index entry it was copied from.
+    /// </summary>
+    public CombatEntity Clone()
+    {
+        CombatEntity copy = (CombatEntity)MemberwiseClone();
+        copy.hp = (short[])hp.Clone();
+        copy.armor = armor?.Clone();
+        copy.primaryWeapon = primaryWeapon?.Clone();
+        copy.secondaryWeapons = secondaryWeapons?.ConvertAll(gun => gun.Clone());
+        return copy;
+    }
     public void CycleWeapons()
     {
         Debug.Log("CombatEntity: cycle weapon called");

@@ -157,9 +157,8 @@ public static class Extensions
 
     public static void CheckAdd<Key, Value>(this Dictionary<Key, Value> dictIn, Key keyIn, Value valueIn)
     {
-        // A duplicate key with a new value still reaches Add and throws; only a pair whose key and
-        // value both exist is logged instead.
-        if ((dictIn.ContainsKey(keyIn) is false) || (dictIn.ContainsValue(valueIn) is false))
+        // A key already present is logged instead of added, whatever its value.
+        if (dictIn.ContainsKey(keyIn) is false)
         {
             dictIn.Add(keyIn, valueIn);
         }

@@ -19,6 +19,7 @@ public class InGameMenu : MonoBehaviour
     public void ResumeButton()
     {
         Time.timeScale = 1.0f;
+        Master.staticMaster.pauseMenuRunning = false;
         gameObject.SetActive(false);
     }
 }

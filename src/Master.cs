@@ -24,7 +24,7 @@ public class Master : MonoBehaviour
         combat
     }
     public GameScale currentScope;
-    bool pauseMenuRunning = false;
+    public bool pauseMenuRunning = false;
 
     void Awake()
     {
@@ -119,7 +119,7 @@ public class Master : MonoBehaviour
 
     void ActivateMenu()
     {
-        pauseMenuRunning = false;
+        pauseMenuRunning = true;
         Time.timeScale = 0.0f;
         menu.Activate();
     }

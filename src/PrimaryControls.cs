@@ -47,7 +47,7 @@ public class PrimaryControls : MonoBehaviour
     void Anchor()
     {
         gameObject.transform.position = footGO.transform.position;
-        gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+        gameObject.transform.rotation = Quaternion.identity;
     }
 
     void ScanInteract()
@@ -120,7 +120,7 @@ public class PrimaryControls : MonoBehaviour
         GameObject exitPoint = FindExitPoint(passengerFinder);
         passengerFinder.transform.parent.DetachChildren();
         passengerFinder.transform.position = vehicleFinder.Control().actor.vehicleStuff.primaryDoor.transform.position;
-        passengerFinder.transform.rotation = new Quaternion(0, 0, 0, 0);
+        passengerFinder.transform.rotation = Quaternion.identity;
         Collider2D mainCollider = (passengerFinder.gameObject.Control().sprite.GetComponent<Collider2D>());
         mainCollider.enabled = true;
         passengerFinder.gameObject.Control().sprite.SetActive(true);
@@ -140,7 +140,7 @@ public class PrimaryControls : MonoBehaviour
         {
             if(gameObject.Control().interactObject != null)
             {
-                if(gameObject.Control().carriedObject == null && gameObject.Control().interactObject.GetComponent<SupplyBox>().mayCarry == true)
+                if(gameObject.Control().carriedObject == null && gameObject.Control().interactObject.GetComponent<SupplyBox>() != null && gameObject.Control().interactObject.GetComponent<SupplyBox>().mayCarry == true)
                 {
                     GrabObject();
                 }
@@ -323,7 +323,7 @@ public class PrimaryControls : MonoBehaviour
 
     void ScanTacticalPause()
     {
-        if(Input.GetKeyDown(KeyCode.Space))
+        if(Input.GetKeyDown(KeyCode.Space) && controlPattern == ControlPattern.foot)
         {
             if(TacticalMode.tacticalPause == true)
             {

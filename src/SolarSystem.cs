@@ -28,6 +28,7 @@ public class SolarSystem
     public SolarSystem Clone()
     {
         SolarSystem cloner = new SolarSystem();
+        cloner.systemName = systemName;
         foreach (Planet planetEntry in planetsList)
         {
             cloner.planetsList.Add(planetEntry.Clone());
@@ -45,6 +46,8 @@ public partial class Planet
     public Planet(Planet planetIn)
     {
         planetName = planetIn.planetName;
+        planetLoc = planetIn.planetLoc;
+        planetSize = planetIn.planetSize;
         tileMap = planetIn.tileMap.CloneList();
     }
 
@@ -53,6 +56,8 @@ public partial class Planet
         Planet returnCopy = new Planet(new Planet
         {
             planetName = planetName,
+            planetLoc = planetLoc,
+            planetSize = planetSize,
             tileMap = tileMap.CloneList()
         });
         return returnCopy;

@@ -12,11 +12,13 @@ public class SupplyBox : MonoBehaviour
         if(category == "ammo")
         {//Fill up ammo
             CombatEntity usingEntity = user.Control().actor;
-            Weapon primaryGun = usingEntity.secondaryWeapons[0];
-            Weapon secondaryGun = usingEntity.secondaryWeapons[1];
+            Weapon primaryGun = usingEntity.primaryWeapon;
 
             primaryGun.reserveRounds = (short)(primaryGun.magazineCap * 4);
-            secondaryGun.reserveRounds = (short)(secondaryGun.magazineCap * 4);
+            foreach (Weapon secondaryGun in usingEntity.secondaryWeapons)
+            {
+                secondaryGun.reserveRounds = (short)(secondaryGun.magazineCap * 4);
+            }
             uses--;
         }
     }

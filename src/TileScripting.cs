@@ -7,11 +7,11 @@ public class TileScripting : MonoBehaviour
 
     Color[] colorGradient = 
     { 
-        new Color(120, 80, 90, 1.0f), 
-        new Color(130, 100, 110, 1.0f), 
-        new Color(150,  120, 130, 1.0f), 
-        new Color(170, 140, 150, 1.0f), 
-        new Color(190, 160, 170, 1.0f) 
+        new Color(120 / 255f, 80 / 255f, 90 / 255f, 1.0f), 
+        new Color(130 / 255f, 100 / 255f, 110 / 255f, 1.0f), 
+        new Color(150 / 255f, 120 / 255f, 130 / 255f, 1.0f), 
+        new Color(170 / 255f, 140 / 255f, 150 / 255f, 1.0f), 
+        new Color(190 / 255f, 160 / 255f, 170 / 255f, 1.0f) 
     };
 
     void OnEnable()

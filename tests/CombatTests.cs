@@ -25,6 +25,12 @@ public class CombatTests
         Assert.Equal("90", Play.Text("Reserve Readout"));
         Assert.Equal("Armor: 50/50", Play.Text("Armor Readout"));
         Assert.Equal("HP: 10/10", Play.Text("HP Readout"));
+
+        GameObject.Find("Truck(Clone)").Control().actor.hp[0] = 1;
+        GameObject.Find("Wall(Clone)").Control().actor.armor.durability[0] = 1;
+        Play.Scene("CombatScene");
+        Assert.Equal(50, GameObject.Find("Truck(Clone)").Control().actor.hp[0]);
+        Assert.Equal(300, GameObject.Find("Wall(Clone)").Control().actor.armor.durability[0]);
     }
 
     [Fact]
@@ -34,6 +40,7 @@ public class CombatTests
         Play.Lines("@400,100", "10 Mouse0");
         Assert.Equal(26, Play.Gun.magazineRounds);
         Assert.Equal(4, Play.Count("Round(Clone)"));
+        Assert.True(Play.Count("Round(Clone) (0.00,") + Play.Count("Round(Clone) (-0.00,") < 4);
         Assert.True(Play.Gun.currentRecoil > 0.05f);
         Assert.True(GameObject.Find("Reticle").transform.localScale.x > 1.1f);
         Play.Lines("100");
@@ -167,10 +174,12 @@ public class CombatTests
         Play.Scene("CombatScene");
         GameObject truck = GameObject.Find("Truck(Clone)");
         PrimaryControls controls = Play.Hero.GetComponent<PrimaryControls>();
-        Play.Lines("50 D", "E", "");
+        Play.Lines("50 D", "G", "", "E", "");
+        Assert.DoesNotContain("NullReferenceException", Play.log.ToString());
         Assert.Equal(PrimaryControls.ControlPattern.wheeled, controls.controlPattern);
         Assert.Same(truck.transform.Find("Door"), Play.Hero.transform.parent);
-        Play.Lines("50 W");
+        Play.Lines("50 W", "Space", "");
+        Assert.Equal(1, Time.timeScale);
         Assert.True(truck.transform.position.y > 1.5f);
         Play.Near(truck.transform.position.y, Play.Hero.transform.position.y);
         Play.Lines("20 A");
@@ -194,6 +203,10 @@ public class CombatTests
         Assert.Equal(120, hero.secondaryWeapons[0].reserveRounds);
         Assert.Equal(60, hero.secondaryWeapons[1].reserveRounds);
         GameObject box = GameObject.Find("Supply Box");
+        GameObject trooper = Play.Trooper(20, 20);
+        trooper.Control().actor.primaryWeapon.reserveRounds = 0;
+        box.GetComponent<SupplyBox>().TryUse(trooper);
+        Assert.Equal(120, trooper.Control().actor.primaryWeapon.reserveRounds);
         Play.Lines("G", "");
         Assert.Same(Play.Hero.transform.Find("Sprite").Find("Object Anchor"), box.transform.parent);
         Play.Lines("10 Mouse0");

@@ -35,7 +35,7 @@ public class LibraryTests
         Dictionary<string, int> ranks = new Dictionary<string, int>();
         ranks.CheckAdd("a", 1);
         ranks.CheckAdd("a", 1);
-        Assert.Throws<ArgumentException>(() => ranks.CheckAdd("a", 2));
+        ranks.CheckAdd("a", 2);
         Dictionary<string, int> shallow = ranks.ShallowCopy();
         Assert.Equal(ranks, shallow);
         Assert.NotSame(ranks, shallow);
@@ -84,10 +84,12 @@ public class LibraryTests
         weaponCopy.magazineRounds = 1;
         Assert.Equal(4, weapon.magazineRounds);
         SolarSystem system = new SolarSystem();
-        system.planetsList.Add(new Planet { planetName = "Kel", tileMap = new List<WorldTile> { new WorldTile() } });
+        system.planetsList.Add(new Planet { planetName = "Kel", planetLoc = new Address(3, 4), planetSize = 2, tileMap = new List<WorldTile> { new WorldTile() } });
         SolarSystem systemCopy = system.Clone();
         Assert.NotSame(system.planetsList[0], systemCopy.planetsList[0]);
         Assert.Equal("Kel", systemCopy.planetsList[0].planetName);
+        Assert.Equal(new Address(3, 4), systemCopy.planetsList[0].planetLoc);
+        Assert.Equal(2, systemCopy.planetsList[0].planetSize);
         systemCopy.planetsList[0].tileMap.Clear();
         Assert.Single(system.planetsList[0].tileMap);
     }

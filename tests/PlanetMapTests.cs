@@ -7,10 +7,10 @@ public class PlanetMapTests
 {
     static Color Band(ushort elevation)
     {
-        if (elevation >= 80) return new Color(190, 160, 170, 1.0f);
-        if (elevation >= 60) return new Color(170, 140, 150, 1.0f);
+        if (elevation >= 80) return new Color(190 / 255f, 160 / 255f, 170 / 255f, 1.0f);
+        if (elevation >= 60) return new Color(170 / 255f, 140 / 255f, 150 / 255f, 1.0f);
         if (elevation >= 40) return Color.black;
-        if (elevation >= 20) return new Color(130, 100, 110, 1.0f);
+        if (elevation >= 20) return new Color(130 / 255f, 100 / 255f, 110 / 255f, 1.0f);
         return Color.clear;
     }
 
