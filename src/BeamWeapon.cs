@@ -49,8 +49,6 @@ public class BeamWeapon : MonoBehaviour
     {
         // Expects the shooter to have at least two levels of children: child 0, then its child 1,
         // which serves as the ray origin.
-        RaycastHit2D returnHit = Physics2D.Raycast(shooter.transform.GetChild(0).transform.GetChild(1).transform.position, shooter.Control().sprite.transform.up, originWeapon.range);
-
-        return returnHit;
+        return Physics2D.Raycast(shooter.transform.GetChild(0).transform.GetChild(1).transform.position, shooter.Control().sprite.transform.up, originWeapon.range);
     }
 }

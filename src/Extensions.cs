@@ -125,8 +125,7 @@ public static class Extensions
 
     public static List<Value> ListValues<Key, Value>(this Dictionary<Key, Value> dictionaryIn)
     {
-        List<Value> output = new List<Value>(dictionaryIn.Values);
-        return output;
+        return new List<Value>(dictionaryIn.Values);
     }
 
     public static T RandomThing<T>(this List<T> listIn)

@@ -141,16 +141,14 @@ public class Master : MonoBehaviour
 
     public static GameScale GetScale()
     {
-        GameScale returnGuffins = staticMaster.currentScope;
-       return returnGuffins;
+        return staticMaster.currentScope;
     }
 
     public static GameScale Scale
     {
         get 
         {
-            GameScale returnGuffins = staticMaster.currentScope;
-            return returnGuffins;
+            return staticMaster.currentScope;
         }
         set { } //Absolutely need to ignore assignments through this property, so we just define that.
     }

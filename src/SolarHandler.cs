@@ -46,7 +46,7 @@ public class SolarHandler : MonoBehaviour
     void ScalePlanet(GameObject objectIn)
     {
         // Whatever scale Roll returns is applied equally on all axes.
-        float randomizer = (float)Common.Roll(0, 5);
+        float randomizer = Common.Roll(0, 5);
         Vector3 scalar = new Vector3(randomizer, randomizer, randomizer);
         objectIn.transform.localScale = scalar;
     }

@@ -53,14 +53,13 @@ public partial class Planet
 
     public Planet Clone()
     {
-        Planet returnCopy = new Planet(new Planet
+        return new Planet(new Planet
         {
             planetName = planetName,
             planetLoc = planetLoc,
             planetSize = planetSize,
             tileMap = tileMap.CloneList()
         });
-        return returnCopy;
     }
 
 
