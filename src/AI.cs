@@ -114,8 +114,8 @@ public class AI : MonoBehaviour
             ang += Rules.rotationAdjust;
 
             gameObject.transform.rotation = Quaternion.Euler(new Vector3(0, 0, ang));
-            float currentShipSpeed = gameObject.Control().actor.baseSpeed;
-            gameObject.transform.Translate(new Vector3(0, Time.deltaTime * currentShipSpeed, 0));
+            float currentSpeed = gameObject.Control().actor.baseSpeed;
+            gameObject.transform.Translate(new Vector3(0, Time.deltaTime * currentSpeed, 0));
             // A move order ends once the AI is within a quarter of its weapon range of the target.
             if (Vector3.Distance(gameObject.transform.position, targetLocation) < (actor.primaryWeapon.range * .25f))
             {
@@ -153,7 +153,7 @@ public class AI : MonoBehaviour
 
     void BeelineToTarget()
     {
-        float currentShipSpeed = gameObject.Control().actor.baseSpeed;
-        gameObject.transform.Translate(new Vector3(0, Time.deltaTime * currentShipSpeed, 0));
+        float currentSpeed = gameObject.Control().actor.baseSpeed;
+        gameObject.transform.Translate(new Vector3(0, Time.deltaTime * currentSpeed, 0));
     }
 }

@@ -196,8 +196,8 @@ public class CameraControl : MonoBehaviour
             }
             else if (!sightLock)
             {
-                Vector3 mouseTopLeft = Input.mousePosition;
-                Vector3 hitSpot = Camera.main.ScreenToWorldPoint(mouseTopLeft);
+                Vector3 mousePos = Input.mousePosition;
+                Vector3 hitSpot = Camera.main.ScreenToWorldPoint(mousePos);
                 gameObject.transform.position = hitSpot;
                 sightLock = true;
             }

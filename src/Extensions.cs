@@ -111,9 +111,9 @@ public static class Extensions
         List<T> clonedList = new List<T>(); 
         if (importList.Count > 0)
         {
-            foreach (T dubplicant in importList)
+            foreach (T duplicant in importList)
             {
-                clonedList.Add(dubplicant);
+                clonedList.Add(duplicant);
             }
         }
         else if (importList.Count is 0)

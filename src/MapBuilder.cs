@@ -100,14 +100,14 @@ public static class MapBuilder
         // 1 to 10.
         ushort counter = (ushort)Common.Roll(1, 10);
 
-        List<Planet> plantsList = new List<Planet>();
+        List<Planet> planetsList = new List<Planet>();
 
         for (ushort x = 0; x < counter; x++)
         {
-            plantsList.Add(BuildPlanet());
+            planetsList.Add(BuildPlanet());
         }
 
-        return plantsList;
+        return planetsList;
     }
 
     public static Planet BuildPlanet()
