@@ -20,7 +20,6 @@ public class IO
         SaveData output = Master.staticMaster.saveFile;
 
         formatter.Serialize(stream, output);
-        stream.Close();
     }
 
     public void Load()
@@ -32,7 +31,6 @@ public class IO
             formatter.Binder = new SaveTypes();
             using FileStream stream = new FileStream(savePath, FileMode.Open);
             Master.staticMaster.saveFile = (SaveData)formatter.Deserialize(stream);
-            stream.Close();
         }
     }
 

@@ -53,13 +53,7 @@ public partial class Planet
 
     public Planet Clone()
     {
-        return new Planet(new Planet
-        {
-            planetName = planetName,
-            planetLoc = planetLoc,
-            planetSize = planetSize,
-            tileMap = tileMap.CloneList()
-        });
+        return new Planet(this);
     }
 
 
